@@ -376,12 +376,13 @@ namespace MathLibrary
                 case "RoR":
                     string arg = Convert.ToString(argument, 2);
                     int argLength = arg.Length;
-                    // Pads only to wordLength; a negative argument already has 64 digits, so
-                    // rotation then happens across 64 bits.
+                    // Pads to wordLength; a negative argument has 64 digits and is cut to its low
+                    // wordLength bits, so the rotation stays inside the word.
                     for (int i = 0; i < wordLength - argLength; i++)
                     {
                         arg = "0" + arg;
                     }
+                    arg = arg.Substring(arg.Length - wordLength);
                     switch (function)
                     {
                         case "RoL":

@@ -3,7 +3,7 @@ using System.Diagnostics;
 
 namespace MathLibrary
 {
-    public class Math
+    public class Mathematics
     {
         //Subtract number
         public static int Subtract(int num1, int num2)
@@ -24,6 +24,47 @@ namespace MathLibrary
             // Upper bound is exclusive: Random(1, 6) returns 1 to 5. Throws
             // ArgumentOutOfRangeException if min > max; min == max returns min.
             return rnd.Next(min, max);
+        }
+        //Addition of numbers
+        public static double Addition(double num1, double num2)
+        {
+            return CheckRange(num1 + num2);
+        }
+        //Subtraction of numbers
+        public static double Subtraction(double num1, double num2)
+        {
+            return CheckRange(num1 - num2);
+        }
+        //Multiplication of numbers
+        public static double Multiplication(double num1, double num2)
+        {
+            return CheckRange(num1 * num2);
+        }
+        //Division of numbers
+        public static double Division(double num1, double num2)
+        {
+            // A division by zero gives an infinity or NaN, which CheckRange turns into an exception.
+            return CheckRange(num1 / num2);
+        }
+        //Number to a whole power
+        public static double Exponentiation(double num, int power)
+        {
+            return CheckRange(Math.Pow(num, power));
+        }
+        //n-th root of a number
+        public static double RootExtraction(double num, int degree)
+        {
+            // An odd root of a negative number is real; an even one is NaN and throws.
+            if (num < 0 && degree % 2 != 0)
+                return -CheckRange(Math.Pow(-num, 1.0 / degree));
+            return CheckRange(Math.Pow(num, 1.0 / degree));
+        }
+        //Throw when the result is not a finite number
+        private static double CheckRange(double result)
+        {
+            if (!double.IsFinite(result))
+                throw new ArithmeticException("The result is out of range.");
+            return result;
         }
         //List all Window processes
         public static string ListProcesses()

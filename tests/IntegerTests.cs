@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using MathLibrary;
+using Xunit;
+
+[Collection("Console")]
+public class IntegerTests
+{
+    // Two entries fed as a calculator feeds them: "a op b =" at a word size.
+    static long Signed(long a, string operation, long b, int wordLength)
+    {
+        var math = new IntMath(new List<int> { 0, 0, 0 }, new List<long> { a, b }, new List<string> { operation, "=" }, new List<string> { "", "" });
+        math.EvaluateExpression(true, wordLength);
+        return math.Operand[0];
+    }
+
+    static ulong Unsigned(ulong a, string operation, ulong b, int wordLength)
+    {
+        var math = new UIntMath(new List<int> { 0, 0, 0 }, new List<ulong> { a, b }, new List<string> { operation, "=" }, new List<string> { "", "" });
+        math.EvaluateExpression(true, wordLength);
+        return math.Operand[0];
+    }
+
+    static string ErrorOutput(Action action)
+    {
+        var error = new StringWriter();
+        var stderr = Console.Error;
+        Console.SetError(error);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetError(stderr);
+        }
+        return error.ToString().Trim();
+    }
+
+    [Fact]
+    public void SignedResultsAreCutToTheWordSize()
+    {
+        Assert.Equal(-56, Signed(100, "+", 100, 8));
+        Assert.Equal(8, Signed(12, "And", 10, 16));
+        Assert.Equal(-64, Signed(-128, "ShR", 1, 8));
+    }
+
+    [Fact]
+    public void SignedRotationStaysInsideTheWord()
+    {
+        IntMath.EvaluateFunction(" RoL", -127, 8, out _, out var left);
+        IntMath.EvaluateFunction(" RoR", -127, 8, out _, out var right);
+        Assert.Equal((3L, -64L), (left, right));
+    }
+
+    [Fact]
+    public void UnsignedResultsAreCutToTheWordSize()
+    {
+        Assert.Equal(44UL, Unsigned(200, "+", 100, 8));
+        UIntMath.EvaluateFunction(" Not", 0, 8, out _, out var not);
+        Assert.Equal(255UL, not);
+        UIntMath.EvaluateFunction(" RoR", 1, 8, out _, out var right);
+        Assert.Equal(128UL, right);
+    }
+
+    [Fact]
+    public void IntegerStatistics()
+    {
+        Assert.Equal(5, IntFunctions.MemoryFunction("μ", new List<long> { 2, 4, 9 }));
+        Assert.Equal(2, IntFunctions.MemoryFunction("med", new List<long> { 4, 1 }));
+        Assert.Equal(5UL, UIntFunctions.MemoryFunction("μ", new List<ulong> { 2, 4, 9 }));
+        Assert.Equal(5UL, UIntFunctions.MemoryFunction("med", new List<ulong> { 9, 2, 5 }));
+    }
+
+    [Fact]
+    public void ErrorsReturnZeroAndShowTheirMessage()
+    {
+        long result = 1;
+        Assert.Equal("Cannot divide by zero.", ErrorOutput(() => result = IntFunctions.Operation("÷", 7, 0)));
+        Assert.Equal(0, result);
+        ulong unsignedResult = 1;
+        Assert.Equal("Cannot divide by zero.", ErrorOutput(() => unsignedResult = UIntFunctions.Operation("÷", 7, 0)));
+        Assert.Equal(0UL, unsignedResult);
+        Assert.Equal("The result is undefined.", ErrorOutput(() => result = IntFunctions.PreFunction("√", -4, 8)));
+        Assert.Equal(0, result);
+        Assert.Equal("The result is out of scope.", ErrorOutput(() => result = IntFunctions.PostFunction("n!", 171)));
+        Assert.Equal(0, result);
+        Assert.Equal("Cannot divide by zero.", ErrorOutput(() => result = IntFunctions.MemoryFunction("s", new List<long> { 3 })));
+    }
+}
