@@ -5,7 +5,6 @@ using MathLibrary;
 // A calculator's part: 2 + 3 × 4 = fed to DoubleMath key by key, with operator precedence.
 var math = new DoubleMath(new List<int>(), new List<double>(), new List<string>(), new List<string>());
 math.Reset();
-math.Bracket.Add(0);
 foreach (var (operand, operation) in new[] { (2.0, "+"), (3.0, "×"), (4.0, "=") })
 {
     math.Operand[^1] = operand;

@@ -4,13 +4,12 @@ using Xunit;
 
 public class DoubleTests
 {
-    // Feeds the lists the way a calculator does: after Reset Bracket gets one more entry, each key
-    // sets the last entry's operand and operator, and a new empty entry follows.
+    // Feeds the lists the way a calculator does: after Reset each key sets the last entry's operand
+    // and operator, and a new empty entry follows.
     static DoubleMath Calculate(bool precedence, params (double operand, string operation)[] keys)
     {
         var math = new DoubleMath(new List<int>(), new List<double>(), new List<string>(), new List<string>());
         math.Reset();
-        math.Bracket.Add(0);
         foreach (var (operand, operation) in keys)
         {
             math.Operand[^1] = operand;
@@ -66,7 +65,9 @@ public class DoubleTests
         Assert.Equal(10, DoubleFunctions.Operation("ⁿCᵣ", 5.9, 2.1));
         Assert.True(double.IsNaN(DoubleFunctions.Operation("ⁿCᵣ", 2, 5)));
         Assert.Equal(3, DoubleFunctions.Operation("logₓ", 8, 2), 12);
+        Assert.Equal(0.25, DoubleFunctions.Operation("xⁿ", -2, -2));
         Assert.Equal(24, DoubleFunctions.PostFunction("n!", 4.7));
+        Assert.True(double.IsNaN(DoubleFunctions.PostFunction("n!", double.NaN)));
     }
 
     [Fact]
@@ -75,5 +76,6 @@ public class DoubleTests
         Assert.Equal(2, DoubleFunctions.MemoryFunction("s", new List<double> { 2, 4, 6 }));
         Assert.Equal(4, DoubleFunctions.MemoryFunction("med", new List<double> { 7, 1, 5, 3 }));
         Assert.Equal(1.6, DoubleFunctions.MemoryFunction("h.m.", new List<double> { 1, 4 }), 12);
+        Assert.True(double.IsNaN(DoubleFunctions.MemoryFunction("med", new List<double>())));
     }
 }

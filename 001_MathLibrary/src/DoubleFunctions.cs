@@ -475,11 +475,15 @@ namespace MathLibrary
                     // Sorts the caller's list in place, so the stored values stay reordered
                     // afterwards.
                     memory.Sort();
+                    if (memoryCount == 0)
+                    {
+                        // An empty list has no median, like the means above.
+                        result = double.NaN;
+                    }
                     // True when the count is even; the median is then the mean of the two middle
                     // values, e.g. 1, 3, 5, 7 gives 4.
-                    if ((memoryCount / 2) * 2 == memoryCount)
+                    else if ((memoryCount / 2) * 2 == memoryCount)
                     {
-                        // An empty list makes this index -1 and throws.
                         result = (memory[memoryCount / 2 - 1] + memory[memoryCount / 2]) / 2;
                     }
                     else
@@ -522,6 +526,11 @@ namespace MathLibrary
             {
                 return n = double.PositiveInfinity;
             }
+            else if (double.IsNaN(n))
+            {
+                // NaN fails every comparison, so it is returned as it is instead of recursing.
+                return n;
+            }
             else if (n <= 1)
             {
                 // Covers 0 and 1, and returns 1 for any smaller input too.
@@ -541,10 +550,11 @@ namespace MathLibrary
             {
                 return 1;
             }
-            else if (y < 1 && ((1 / y) % 2) != 0 && x < 0)
+            else if (Math.Abs(y) < 1 && ((1 / y) % 2) != 0 && x < 0)
             {
-                // Negative base with an exponent below 1 whose reciprocal is not an even number is
-                // treated as an odd root: (-27)^(1/3) gives -3.
+                // Negative base with an exponent between -1 and 1 whose reciprocal is not an even
+                // number is treated as an odd root: (-27)^(1/3) gives -3. Whole exponents go to
+                // Math.Pow, so (-2)^-2 gives 0.25.
                 return -Math.Pow(Math.Abs(x), y);
             }
             else

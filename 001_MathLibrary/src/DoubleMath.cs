@@ -29,8 +29,10 @@ namespace MathLibrary
 
         public void Reset()
         {
-            // Each list keeps one seed entry after a reset so indexing count-1 stays valid.
+            // Each list keeps one seed entry after a reset so indexing count-1 stays valid; Bracket
+            // keeps two, as it is one longer than the others.
             this.Bracket.Clear();
+            this.Bracket.Add(0);
             this.Bracket.Add(0);
             this.Operand.Clear();
             this.Operand.Add(0.0);

@@ -102,23 +102,20 @@ namespace MathLibrary
 
                 // nCr
                 case "ⁿCᵣ":
-                    // Inputs above 170 are rejected, though a long factorial already overflows
-                    // past 20.
-                    if (operand1 < operand2 || operand1 < 0 || operand2 < 0 || operand1 > 170 || operand2 > 170)
+                    // Inputs above 20 are rejected, as a long factorial overflows past 20!.
+                    if (operand1 < operand2 || operand1 < 0 || operand2 < 0 || operand1 > 20 || operand2 > 20)
                     {
                         ShowMessage("Undefined");
                         return result = 0;
                     }
                     else
                     {
-                        // Long factorials wrap silently on overflow, so only small inputs yield
-                        // correct counts.
                         return result = Factorial(operand1) / (Factorial(operand2) * Factorial(operand1 - operand2));
                     }
 
                 // nPr
                 case "ⁿPᵣ":
-                    if (operand1 < operand2 || operand1 < 0 || operand2 < 0 || operand1 > 170 || operand2 > 170)
+                    if (operand1 < operand2 || operand1 < 0 || operand2 < 0 || operand1 > 20 || operand2 > 20)
                     {
                         ShowMessage("Undefined");
                         return result = 0;
@@ -202,12 +199,12 @@ namespace MathLibrary
                     {
                         try
                         {
-                            // Right shift pads zeros on the left, so negative values lose their
-                            // sign instead of extending it.
+                            // Right shift pads copies of the sign bit on the left, so negative
+                            // values stay negative.
                             operand1Bin = operand1Bin.Remove(64 - Math.Abs(Convert.ToInt32(operand2)));
                             for (int i = 0; i < Math.Abs(Convert.ToInt32(operand2)); i++)
                             {
-                                operand1Bin = "0" + operand1Bin;
+                                operand1Bin = (operand1 < 0 ? "1" : "0") + operand1Bin;
                             }
                             result = Convert.ToInt64(operand1Bin, 2);
                         }
@@ -241,8 +238,8 @@ namespace MathLibrary
 
                 // Factorial
                 case "n!":
-                    // Only inputs above 170 are refused; results already overflow a long from 21!.
-                    if (argument > 170)
+                    // Results overflow a long from 21!, so inputs above 20 are refused.
+                    if (argument > 20)
                     {
                         ShowMessage("OutOfScope");
                         return 0;
@@ -424,9 +421,18 @@ namespace MathLibrary
                     {
                         result = result + memory[i];
                     }
-                    // Integer division truncates toward zero, and an empty list throws
-                    // DivideByZeroException here.
-                    return result = result / memoryCount;
+                    // Integer division truncates toward zero; an empty list throws
+                    // DivideByZeroException, which the catch reports.
+                    try
+                    {
+                        result = result / memoryCount;
+                    }
+                    catch
+                    {
+                        result = 0;
+                        ShowMessage("DivideByZero");
+                    }
+                    return result;
 
                 // Root mean square
                 case "r.m.s.":
@@ -434,9 +440,18 @@ namespace MathLibrary
                     {
                         result = result + memory[i] * memory[i];
                     }
-                    // result / memoryCount is a long division, so the mean square is truncated
-                    // before the root.
-                    return result = Convert.ToInt64(Math.Sqrt(result / memoryCount));
+                    try
+                    {
+                        // The mean square is divided in double, so it is not truncated before the
+                        // root; an empty list gives NaN and the conversion throws.
+                        result = Convert.ToInt64(Math.Sqrt((double)result / memoryCount));
+                    }
+                    catch
+                    {
+                        result = 0;
+                        ShowMessage("DivideByZero");
+                    }
+                    return result;
 
                 // Standard deviation
                 case "σ":
@@ -449,7 +464,17 @@ namespace MathLibrary
                     {
                         sumOfSquares = sumOfSquares + Math.Pow(memory[i] - average, 2);
                     }
-                    return result = Convert.ToInt64(Math.Sqrt(sumOfSquares / memoryCount));
+                    try
+                    {
+                        // An empty list gives NaN, and the conversion throws.
+                        result = Convert.ToInt64(Math.Sqrt(sumOfSquares / memoryCount));
+                    }
+                    catch
+                    {
+                        result = 0;
+                        ShowMessage("DivideByZero");
+                    }
+                    return result;
 
                 // Variance
                 case "σ²":
@@ -462,7 +487,16 @@ namespace MathLibrary
                     {
                         sumOfSquares = sumOfSquares + Math.Pow(memory[i] - average, 2);
                     }
-                    return result = Convert.ToInt64(sumOfSquares / memoryCount);
+                    try
+                    {
+                        result = Convert.ToInt64(sumOfSquares / memoryCount);
+                    }
+                    catch
+                    {
+                        result = 0;
+                        ShowMessage("DivideByZero");
+                    }
+                    return result;
 
                 // Estimated standard deviation
                 case "s":
@@ -537,6 +571,12 @@ namespace MathLibrary
                 // Median
                 case "med":
                     memory.Sort();
+                    // An empty list has no median.
+                    if (memoryCount == 0)
+                    {
+                        ShowMessage("Undefined");
+                        return result = 0;
+                    }
                     if ((memoryCount / 2) * 2 == memoryCount)
                     {
                         // The middle pair is averaged with integer division, so 1 and 4 give 2.
@@ -556,7 +596,7 @@ namespace MathLibrary
         // Factorial
         static long Factorial(long n)
         {
-            // Wraps silently beyond 20!; callers cap the input at 170 only.
+            // Wraps silently beyond 20!; callers cap the input at 20.
             if (n > 1)
             {
                 return n * Factorial(n - 1);

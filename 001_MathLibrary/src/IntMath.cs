@@ -35,12 +35,13 @@ namespace MathLibrary
         public List<string> Function { get; set; }
 
         /// <summary>
-        /// Leaves one neutral entry per stack (Bracket gets 0) so EvaluateExpression can index the
-        /// entry below the top without going out of range.
+        /// Leaves one neutral entry per stack, and two zeros on Bracket so that it stays one longer,
+        /// so EvaluateExpression can index the entry below the top without going out of range.
         /// </summary>
         public void Reset()
         {
             Bracket.Clear();
+            Bracket.Add(0);
             Bracket.Add(0);
             Operand.Clear();
             Operand.Add(0);

@@ -137,22 +137,20 @@ namespace MathLibrary
 
                     return result;
 
-                //判斷參數二是否小於零、參數一是否小於零、參數二是否小於零、參數一是否大於170或參數二是否大於170
+                //判斷參數二是否小於零、參數一是否小於零、參數二是否小於零、參數一是否大於20或參數二是否大於20
                 case "ⁿCᵣ":
-                    // Operands are ulong, so the "< 0" tests never hold; the limit of 170 only
-                    // bounds the recursion depth.
-                    if (operand1 < operand2 || operand1 < 0 || operand2 < 0 || operand1 > 170 || operand2 > 170)
+                    // Operands are ulong, so the "< 0" tests never hold; the limit of 20 keeps the
+                    // factorials inside 64 bits.
+                    if (operand1 < operand2 || operand1 < 0 || operand2 < 0 || operand1 > 20 || operand2 > 20)
                     {
                         ShowMessage("Undefined");
                         return result = 0;
                     }
 
-                    // The factorials pass 64 bits from 21! on and wrap silently, so larger inputs
-                    // give wrong quotients instead of an error.
                     return result = Factorial(operand1) / (Factorial(operand2) * Factorial(operand1 - operand2));
-                //判斷參數二是否小於零、參數一是否小於零、參數二是否小於零、參數一是否大於170或參數二是否大於170
+                //判斷參數二是否小於零、參數一是否小於零、參數二是否小於零、參數一是否大於20或參數二是否大於20
                 case "ⁿPᵣ":
-                    if (operand1 < operand2 || operand1 < 0 || operand2 < 0 || operand1 > 170 || operand2 > 170)
+                    if (operand1 < operand2 || operand1 < 0 || operand2 < 0 || operand1 > 20 || operand2 > 20)
                     {
                         ShowMessage("Undefined");
                         return result = 0;
@@ -219,7 +217,7 @@ namespace MathLibrary
             }
         }
 
-        //當判斷輸入符號為若為"x²"或"n!"時也會繼續判斷輸入數大小做計算(參數小於等於170)
+        //當判斷輸入符號為若為"x²"或"n!"時也會繼續判斷輸入數大小做計算(參數小於等於20)
         public static ulong PostFunction(string function, ulong argument)
         {
             switch (function)
@@ -229,9 +227,8 @@ namespace MathLibrary
                     // Wraps silently at 64 bits; callers trim the result with CheckWordSize.
                     return argument = argument * argument;
                 case "n!":
-                    // The limit of 170 only blocks deep recursion; results from 21! on already
-                    // wrap at 64 bits.
-                    if (argument > 170)
+                    // Results from 21! on pass 64 bits, so inputs above 20 are refused.
+                    if (argument > 20)
                     {
                         ShowMessage("OutOfScope");
                         return argument = 0;
@@ -387,7 +384,7 @@ namespace MathLibrary
         {
             ulong result = 0;
             // An empty memory gives numOfData = 0. The ulong division in μ then throws, and the
-            // double divisions give NaN, so their conversions throw.
+            // double divisions give NaN, so their conversions throw; the catches report both.
             var numOfData = Convert.ToUInt32(memory.Count);
             double sum = 0;
             double variance = 0;
@@ -401,7 +398,16 @@ namespace MathLibrary
                         result += memory[i];
                     }
 
-                    return result = result / numOfData;
+                    try
+                    {
+                        result = result / numOfData;
+                    }
+                    catch
+                    {
+                        result = 0;
+                        ShowMessage("DivideByZero");
+                    }
+                    return result;
                 //若功能函式為"r.m.s."輸出統計均方根算值
                 case "r.m.s.":
                     for (var i = 0; i < numOfData; i++)
@@ -409,9 +415,18 @@ namespace MathLibrary
                         result += memory[i] * memory[i];
                     }
 
-                    // result/numOfData is integer division done before Sqrt, so the mean square is
-                    // truncated first; the sum of squares can also wrap.
-                    return result = Convert.ToUInt64(System.Math.Sqrt(result / numOfData));
+                    try
+                    {
+                        // The mean square is divided in double, so it is not truncated before
+                        // Sqrt; the sum of squares can still wrap.
+                        result = Convert.ToUInt64(System.Math.Sqrt((double)result / numOfData));
+                    }
+                    catch
+                    {
+                        result = 0;
+                        ShowMessage("DivideByZero");
+                    }
+                    return result;
                 //若功能函式為"σ"輸出統計母體標準差算值
                 case "σ":
                     for (var i = 0; i < numOfData; i++)
@@ -426,7 +441,16 @@ namespace MathLibrary
                         variance += System.Math.Pow(memory[i] - sum, 2);
                     }
 
-                    return result = Convert.ToUInt64(System.Math.Sqrt(variance / numOfData));
+                    try
+                    {
+                        result = Convert.ToUInt64(System.Math.Sqrt(variance / numOfData));
+                    }
+                    catch
+                    {
+                        result = 0;
+                        ShowMessage("DivideByZero");
+                    }
+                    return result;
                 //若功能函式為"σ²"輸出統計母體變異數算值
                 case "σ²":
                     for (var i = 0; i < numOfData; i++)
@@ -439,7 +463,16 @@ namespace MathLibrary
                         variance += System.Math.Pow(memory[i] - sum, 2);
                     }
 
-                    return result = Convert.ToUInt64(variance / numOfData);
+                    try
+                    {
+                        result = Convert.ToUInt64(variance / numOfData);
+                    }
+                    catch
+                    {
+                        result = 0;
+                        ShowMessage("DivideByZero");
+                    }
+                    return result;
                 //若功能函式為"s"輸出統計標準差算值
                 case "s":
                     for (var i = 0; i < numOfData; i++)
@@ -516,6 +549,12 @@ namespace MathLibrary
                 case "med":
                     // Sorts the caller's list in place, so the stored order is changed.
                     memory.Sort();
+                    // An empty list has no median.
+                    if (numOfData == 0)
+                    {
+                        ShowMessage("Undefined");
+                        return result = 0;
+                    }
                     if (numOfData % 2 == 0)
                     {
                         // Adding the two middle values can overflow before the halving, and the

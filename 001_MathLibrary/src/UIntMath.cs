@@ -38,12 +38,13 @@ namespace MathLibrary
         public List<string> Function { get; set; }
 
         /// <summary>
-        /// Leaves one neutral entry on each stack, so indexing below the top works right after a
-        /// reset.
+        /// Leaves one neutral entry on each stack, and two zeros on Bracket so that it stays one
+        /// longer, so indexing below the top works right after a reset.
         /// </summary>
         public void Reset()
         {
             Bracket.Clear();
+            Bracket.Add(0);
             Bracket.Add(0);
             Operand.Clear();
             Operand.Add(0);
